@@ -162,9 +162,6 @@ namespace LANNOTRA
 
         private void frm_AutoConfig_Load(object sender, System.EventArgs e)
         {
-            // This local hides the usePort field, so the startup scan opens, queries and closes
-            // port 0 on every platform, whatever the constructor chose.
-            short usePort = 0;
             // Remove the eventLog Tab if not in debug mode
             if (Utility.Debug == false)
             {
@@ -415,6 +412,7 @@ namespace LANNOTRA
             if (slotString == null || slotString.Length < 3)
             {
                 MessageBox.Show("No Module At Slot " + slotSelect.ToString(),"Configure Error");
+                return;
             }
 
             OpenFileDialog opDlg = new OpenFileDialog();
