@@ -26,13 +26,6 @@ namespace LANNOTRA
 
             CIO cio = new CIO();
             cio.usePort = port;
-            cio.useBaudrate = 10;
-            cio.useDataBit = 8;
-            cio.useParity = 0;
-            cio.useStopBit = 1;
-            cio.netAddress = 0;
-            cio.retry = 1;
-            cio.useTimeout = 100;
             cio.slotLocate = slot;
             Platform.ChangeToSlot(slot);
             IOAPI.uart_Open(port, 115200, 8, 0, 1);
