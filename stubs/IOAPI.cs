@@ -18,12 +18,10 @@ namespace LANNOTRA
 
     public class CmdDebug
     {
-        public String cmdName;
         public int cmdType;
 
         public CmdDebug(String cmdName)
         {
-            this.cmdName = cmdName;
         }
     }
 
