@@ -191,6 +191,7 @@ namespace LANNOTRA
             {
                 // A missing "Path" value casts to null, which shows an empty status bar.
                 this.statusBar.Text = (string)programName.GetValue("Path");
+                programName.Close();
             }
             else
             {
