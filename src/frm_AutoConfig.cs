@@ -244,7 +244,9 @@ namespace LANNOTRA
                     }
                     catch (Exception)
                     {
+                        // Resets the port, so the following slots are still scanned
                         IOAPI.uart_Close(usePort);
+                        IOAPI.uart_Open(usePort, 115200, 8, 0, 1);
                     }
                 }
             }
