@@ -412,7 +412,7 @@ namespace LANNOTRA
             // Check for Message, the slot was without module will return
 
             string slotString = lbScanIO[slotSelect].Text;
-            if (slotString == null || slotString.Length < 3)
+            if (slotString == null || slotString.Length < 3 || slotString == "Empty")
             {
                 MessageBox.Show("No Module At Slot " + slotSelect.ToString(),"Configure Error");
                 return;
@@ -451,7 +451,8 @@ namespace LANNOTRA
                     savePath = path;
                     // slotStatus indexes SlotStatusStr and each cmdStatus entry indexes
                     // CmdStatusStr. A value outside the filled entries (0..11 and 0..5) throws or
-                    // yields null text, and an exception ends in the catch below.
+                    // yields null text, and an exception ends in the catch below, which shows the
+                    // slot as "Configuration failed" and raises the exception event.
                     slotStatus = OffLineIO.Config(usePort, slotString, path, dirFile, (Byte)slotSelect, ref cmdCount, ref cmdStatus);
 
                     // Update from SlotStatus Object
@@ -466,7 +467,8 @@ namespace LANNOTRA
                 }
                 catch (Exception exp)
                 {
-                    Console.WriteLine(exp.Message);
+                    lbSlotStatus[slotSelect].Text = SlotStatusStr[3];
+                    EventCenter.Raise(exp.Message, "Exception at LoadConfig");
                 }
             }
         }

@@ -41,6 +41,33 @@ namespace LANNOTRA
             ((Button)Find(form, "btnSaveEvent")).PerformClick();
         }
 
+        // Clicks the button and answers the dialogs it opens: a file dialog with fileName, any
+        // other by closing it. Returns their titles.
+        static List<string> ClickAnswering(Form form, string name, string fileName)
+        {
+            List<string> titles = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
+                if (dialog == form)
+                    return;
+                titles.Add(dialog.Text);
+                if (fileName != null && dialog.ActiveControl is ComboBox)
+                {
+                    dialog.ActiveControl.Text = fileName;
+                    dialog.AcceptButton.PerformClick();
+                }
+                else
+                    dialog.Close();
+            };
+            timer.Start();
+            ((Button)Find(form, name)).PerformClick();
+            timer.Dispose();
+            return titles;
+        }
+
         [Fact]
         public void StartScansTheSlotsOnThePlatformsPort()
         {
@@ -78,6 +105,31 @@ namespace LANNOTRA
             finally
             {
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void LoadConfigRefusesAnEmptySlotAndShowsAFailedConfiguration()
+        {
+            WritePac("Platform=1", "Debug=1", "Port=0", "Slots=8", "Slot0=87017");
+            // More commands than the form keeps a status for
+            File.WriteAllLines(Path.Combine(appPath, "long.ini"), new[] { "Name=87017" }.Concat(Enumerable.Repeat("Cmd=$012", 129)));
+            string raised = null;
+            EventCenter.ExceptionHandler handler = (source, msg) => raised = msg;
+            EventCenter.ExceptionEvent += handler;
+            frm_AutoConfig form = ShowForm();
+            try
+            {
+                Assert.Equal(new[] { "Configure Error" }, ClickAnswering(form, "Config1", null));
+
+                Assert.Equal(new[] { "Open" }, ClickAnswering(form, "Config0", Path.Combine(appPath, "long.ini")));
+                Assert.Equal("Configuration failed", Find(form, "SlotStatus0").Text);
+                Assert.Equal("Exception at LoadConfig", raised);
+            }
+            finally
+            {
+                form.Close();
+                EventCenter.ExceptionEvent -= handler;
             }
         }
 
