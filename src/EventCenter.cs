@@ -8,7 +8,7 @@ namespace LANNOTRA
     {
         public delegate void AutoConfigEventHandler(short slot, AutoConfigStruct configStruct);
         public delegate void ConfigEventHandler(int grade, string title, string message);
-        public delegate void ExceptionHandler(String exceptionSource, String msg);
+        public delegate void ExceptionHandler(String message, String title);
 
         public static event AutoConfigEventHandler AutoConfigEvent;
         public static event ConfigEventHandler doConfigEvent;
@@ -26,10 +26,10 @@ namespace LANNOTRA
                 doConfigEvent(grade, title, message);
         }
 
-        public static void Raise(String exceptionSource, String msg)
+        public static void Raise(String message, String title)
         {
             if (ExceptionEvent != null)
-                ExceptionEvent(exceptionSource, msg);
+                ExceptionEvent(message, title);
         }
     }
 }

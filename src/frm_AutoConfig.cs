@@ -146,16 +146,16 @@ namespace LANNOTRA
         /// <summary>
         /// OnExceptionMessage for event handler(EventCenter.Raise)
         /// </summary>
-        /// <param name="exceptionSource"></param>
-        /// <param name="msg"></param>
-        private void OnExceptionMessage(String exceptionSource, String msg)
+        /// <param name="message"></param>
+        /// <param name="title"></param>
+        private void OnExceptionMessage(String message, String title)
         {
             // Events are shown only while activated is true. It is set on the first Activated and
             // cleared on Exit and Closing, so events raised before the form is shown or while it
             // closes are dropped.
             if (activated)
             {
-                MessageBox.Show(exceptionSource, msg);
+                MessageBox.Show(message, title);
             }
         }
         private static String configFile = String.Empty;
