@@ -37,8 +37,8 @@ namespace LANNOTRA
         /// 20 entries, but only 0..11 are filled.
         /// </summary>
         private static String[] CmdStatusStr = new String[6];
-        Microsoft.Win32.RegistryKey programName;
-        Microsoft.Win32.RegistryKey start;
+        Microsoft.Win32.RegistryKey programKey;
+        Microsoft.Win32.RegistryKey userKey;
         int slotCount;
         private bool activated = false;
 
@@ -47,7 +47,7 @@ namespace LANNOTRA
 		private System.Windows.Forms.Button btnExit;
 		private System.Windows.Forms.TabControl tabAutoConfig;
 		private System.Windows.Forms.TabPage tbAutoConfig;
-		private System.Windows.Forms.Button btnLoadConfig;
+		private System.Windows.Forms.Button btnSetINIPath;
 		private System.Windows.Forms.Label lbScaned;
 		private System.Windows.Forms.Label lbConfigStatus;
 		private System.Windows.Forms.Label lbSlot;
@@ -63,7 +63,7 @@ namespace LANNOTRA
 		private System.Windows.Forms.Button btnSaveEvent;
 		private System.Windows.Forms.Button btnClear;
         private short[] slotConfigStatus;
-        private System.Windows.Forms.Button[] lbConfigID;
+        private System.Windows.Forms.Button[] btnConfigID;
         private System.Windows.Forms.Label[] lbSlotIndex;
         private System.Windows.Forms.Label[] lbSlotStatus;
         private System.Windows.Forms.Label[] lbScanIO;
@@ -183,15 +183,15 @@ namespace LANNOTRA
             }
 
             // Open Regedit "HKCU:\SOFTWARE\Apps\Dcon_Utility"
-            start = Microsoft.Win32.Registry.CurrentUser;
-            // Opened read-only. A missing key leaves programName null and the status bar shows the
+            userKey = Microsoft.Win32.Registry.CurrentUser;
+            // Opened read-only. A missing key leaves programKey null and the status bar shows the
             // fallback text.
-            programName = start.OpenSubKey(keyPathString);
-            if (programName != null)
+            programKey = userKey.OpenSubKey(keyPathString);
+            if (programKey != null)
             {
                 // A missing "Path" value casts to null, which shows an empty status bar.
-                this.statusBar.Text = (string)programName.GetValue("Path");
-                programName.Close();
+                this.statusBar.Text = (string)programKey.GetValue("Path");
+                programKey.Close();
             }
             else
             {
@@ -261,9 +261,9 @@ namespace LANNOTRA
             // load about information
             //
             Assembly runningAssem = Assembly.GetExecutingAssembly();
-            AssemblyName assemName = runningAssem.GetName();
-            this.assemName = assemName.Name;
-            assemVer = assemName.Version.ToString();
+            AssemblyName assemblyName = runningAssem.GetName();
+            this.assemName = assemblyName.Name;
+            assemVer = assemblyName.Version.ToString();
             lstAbout.Items.Add(this.assemName + ".dll Version :" + assemVer);
             lstAbout.Items.Add("CommuIO.dll Version :" + IOAPI.GetVersion().ToString());
             lstAbout.Items.Add("Platform.dll Version :" + Platform.GetVersion().ToString());
@@ -338,23 +338,23 @@ namespace LANNOTRA
 
             // Slot Config Information
             slotConfigStatus = new short[8];
-            lbConfigID = new Button[8];
+            btnConfigID = new Button[8];
             lbSlotIndex = new Label[8];
             lbSlotStatus = new Label[8];
             lbScanIO = new Label[8];
             for (int i = slotBase; i < Platform.GetSlotCount() + slotBase; i++)
             {
-                lbConfigID[i] = new Button();
-                lbConfigID[i].Font = new System.Drawing.Font("Tahoma", 12F, this.Font.Style);
-                lbConfigID[i].Width = 100;
-                lbConfigID[i].Height = buttonHeight;
+                btnConfigID[i] = new Button();
+                btnConfigID[i].Font = new System.Drawing.Font("Tahoma", 12F, this.Font.Style);
+                btnConfigID[i].Width = 100;
+                btnConfigID[i].Height = buttonHeight;
                 // LoadConfigHandle reads the slot number back from this Tag.
-                lbConfigID[i].Tag = i;
-                lbConfigID[i].Text = "Load Config.";
-                lbConfigID[i].Name = "Config" + (i).ToString();
-                lbConfigID[i].Location = new Point(10, 40 + (i - slotBase) * slotOffset);
-                lbConfigID[i].Click += new System.EventHandler(LoadConfigHandle);
-                tabAutoConfig.TabPages[0].Controls.Add(lbConfigID[i]);
+                btnConfigID[i].Tag = i;
+                btnConfigID[i].Text = "Load Config.";
+                btnConfigID[i].Name = "Config" + (i).ToString();
+                btnConfigID[i].Location = new Point(10, 40 + (i - slotBase) * slotOffset);
+                btnConfigID[i].Click += new System.EventHandler(LoadConfigHandle);
+                tabAutoConfig.TabPages[0].Controls.Add(btnConfigID[i]);
 
                 lbSlotIndex[i] = new Label();
                 lbSlotIndex[i].Font = new System.Drawing.Font("Tahoma", 12F, this.Font.Style);
@@ -392,8 +392,8 @@ namespace LANNOTRA
                 tabAutoConfig.TabPages[0].Controls.Add(lbScanIO[i]);
             }
 
-            // Sized from the Load INI button's position. With its Top of 342 this gives 312.
-            lstComment.Height = this.btnLoadConfig.Top - 30;
+            // Sized from the Set INI Path button's position. With its Top of 342 this gives 312.
+            lstComment.Height = this.btnSetINIPath.Top - 30;
         }
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace LANNOTRA
 
             OpenFileDialog opDlg = new OpenFileDialog();
             opDlg.Filter = "INI Files (*.ini)|*.INI";
-            // "\\" is what btnLoadConfig_Click stores for an empty selection, so both values fall
+            // "\\" is what btnSetINIPath_Click stores for an empty selection, so both values fall
             // back to the application's auto_Config folder.
             if (Document.autoConfigPath == String.Empty || Document.autoConfigPath == "\\")
             {
@@ -491,7 +491,7 @@ namespace LANNOTRA
                     lbScanIO[slot].Text = configStruct.ScanedID;
                     if (configStruct.ConfigCmd.Count > 0)
                     {
-                        lbConfigID[slot].Text = configStruct.ConfigID;
+                        btnConfigID[slot].Text = configStruct.ConfigID;
                     }
                     // Shows the status code as two hex digits before its text. For example, status
                     // 3 gives "[03h] Configuration failed".
@@ -517,7 +517,7 @@ namespace LANNOTRA
             Document.SaveSlotAutoConfigCmd(configFile);
         }
 
-        private void btnLoadConfig_Click(object sender, System.EventArgs e)
+        private void btnSetINIPath_Click(object sender, System.EventArgs e)
         {
             // Select the auto configuration INI path
             try
@@ -534,10 +534,10 @@ namespace LANNOTRA
 
                     Document.SetAutoConfigPath(Document.autoConfigPath);
                     // CreateSubKey opens the key for writing, creating it if absent. It relies on
-                    // start, which is set in the Load handler.
-                    programName = start.CreateSubKey(keyPathString);
-                    programName.SetValue("Path", Document.autoConfigPath);
-                    programName.Close();
+                    // userKey, which is set in the Load handler.
+                    programKey = userKey.CreateSubKey(keyPathString);
+                    programKey.SetValue("Path", Document.autoConfigPath);
+                    programKey.Close();
                 }
             }
             catch (Exception exp)
@@ -550,20 +550,20 @@ namespace LANNOTRA
         /// <summary>
         /// Show or hide the configuration comments
         /// </summary>
-        /// <param name="s"></param>
-        private void ShowComment(bool s)
+        /// <param name="show"></param>
+        private void ShowComment(bool show)
         {
             // The comment list is reloaded from configFile on every call, including when the panel
             // is being hidden.
             this.lstComment.DataSource = Document.LoadConfigComments(configFile);
-            this.btnOK.Visible = s;
-            this.btnCancel.Visible = s;
-            this.lstComment.Visible = s;
-            this.btnLoadConfig.Visible = !s;
-            this.lbConfigIO.Visible = !s;
-            this.lbSlot.Visible = !s;
-            this.lbConfigStatus.Visible = !s;
-            this.lbScaned.Visible = !s;
+            this.btnOK.Visible = show;
+            this.btnCancel.Visible = show;
+            this.lstComment.Visible = show;
+            this.btnSetINIPath.Visible = !show;
+            this.lbConfigIO.Visible = !show;
+            this.lbSlot.Visible = !show;
+            this.lbConfigStatus.Visible = !show;
+            this.lbScaned.Visible = !show;
         }
 
         private void btnExit_Click(object sender, System.EventArgs e)
@@ -671,7 +671,7 @@ namespace LANNOTRA
             this.btnClear = new System.Windows.Forms.Button();
             this.tbAbout = new System.Windows.Forms.TabPage();
             this.lstAbout = new System.Windows.Forms.ListBox();
-            this.btnLoadConfig = new System.Windows.Forms.Button();
+            this.btnSetINIPath = new System.Windows.Forms.Button();
             this.tabAutoConfig.SuspendLayout();
             this.tbAutoConfig.SuspendLayout();
             this.tbEvent.SuspendLayout();
@@ -855,15 +855,15 @@ namespace LANNOTRA
             this.lstAbout.Size = new System.Drawing.Size(605, 274);
             this.lstAbout.TabIndex = 1;
             // 
-            // btnLoadConfig
+            // btnSetINIPath
             // 
-            this.btnLoadConfig.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-            this.btnLoadConfig.Location = new System.Drawing.Point(129, 342);
-            this.btnLoadConfig.Name = "btnLoadConfig";
-            this.btnLoadConfig.Size = new System.Drawing.Size(293, 34);
-            this.btnLoadConfig.TabIndex = 37;
-            this.btnLoadConfig.Text = "Set Auto Configuration INI Path";
-            this.btnLoadConfig.Click += new System.EventHandler(this.btnLoadConfig_Click);
+            this.btnSetINIPath.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.btnSetINIPath.Location = new System.Drawing.Point(129, 342);
+            this.btnSetINIPath.Name = "btnSetINIPath";
+            this.btnSetINIPath.Size = new System.Drawing.Size(293, 34);
+            this.btnSetINIPath.TabIndex = 37;
+            this.btnSetINIPath.Text = "Set Auto Configuration INI Path";
+            this.btnSetINIPath.Click += new System.EventHandler(this.btnSetINIPath_Click);
             // 
             // frm_AutoConfig
             // 
@@ -871,7 +871,7 @@ namespace LANNOTRA
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(622, 406);
-            this.Controls.Add(this.btnLoadConfig);
+            this.Controls.Add(this.btnSetINIPath);
             this.Controls.Add(this.tabAutoConfig);
             this.Controls.Add(this.statusBar);
             this.Controls.Add(this.btnExit);
