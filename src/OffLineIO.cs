@@ -56,7 +56,7 @@ namespace LANNOTRA
             IOAPI.uart_Close(port);
 
             cmdCount = (short)configStruct.ConfigCmd.Count;
-            EventCenter.Raise((short)slot, configStruct);
+            EventCenter.Raise(slot, configStruct);
             return configStruct.SlotStatus;
         }
     }

@@ -101,27 +101,27 @@ namespace LANNOTRA
             if (Utility.OSPlatform == 1)
             {
                 usePort = 0;
-                slotBase = (byte)0;
+                slotBase = 0;
             }
             else if (Utility.OSPlatform == 2)
             {
                 usePort = 1;
-                slotBase = (byte)1;
+                slotBase = 1;
             }
             else if (Utility.OSPlatform == 3)
             {
                 usePort = 1;
-                slotBase = (byte)1;
+                slotBase = 1;
             }
             else if (Utility.OSPlatform == 4)
             {
                 usePort = 1;
-                slotBase = (byte)1;
+                slotBase = 1;
             }
             else if (Utility.OSPlatform == 5)
             {
                 usePort = 0;
-                slotBase = (byte)0;
+                slotBase = 0;
             }
 
             //
@@ -201,7 +201,7 @@ namespace LANNOTRA
             //
             // Scan Slot for Initial
             //
-            // Port 0 Open in 115200,n, 8, 1
+            // Open the port in 115200, n, 8, 1
             if (IOAPI.uart_Open(usePort, 115200, 8, 0, 1) == 0)
             {
                 // Slot numbers run from slotBase to slotCount + slotBase - 1 and are used directly
@@ -351,7 +351,7 @@ namespace LANNOTRA
                 // LoadConfigHandle reads the slot number back from this Tag.
                 btnConfigID[i].Tag = i;
                 btnConfigID[i].Text = "Load Config.";
-                btnConfigID[i].Name = "Config" + (i).ToString();
+                btnConfigID[i].Name = "Config" + i.ToString();
                 btnConfigID[i].Location = new Point(10, 40 + (i - slotBase) * slotOffset);
                 btnConfigID[i].Click += new System.EventHandler(LoadConfigHandle);
                 tabAutoConfig.TabPages[0].Controls.Add(btnConfigID[i]);
@@ -360,8 +360,8 @@ namespace LANNOTRA
                 lbSlotIndex[i].Font = new System.Drawing.Font("Tahoma", 12F, this.Font.Style);
                 lbSlotIndex[i].Width = 55;
                 lbSlotIndex[i].Height = buttonHeight;
-                lbSlotIndex[i].Name = "SlotIndex" + (i).ToString();
-                lbSlotIndex[i].Text = "Slot:" + (i).ToString();
+                lbSlotIndex[i].Name = "SlotIndex" + i.ToString();
+                lbSlotIndex[i].Text = "Slot:" + i.ToString();
                 lbSlotIndex[i].Location = new Point(130, 40 + (i - slotBase) * slotOffset);
                 tabAutoConfig.TabPages[0].Controls.Add(lbSlotIndex[i]);
 
@@ -370,7 +370,7 @@ namespace LANNOTRA
                 lbSlotStatus[i].Width = 280;
                 lbSlotStatus[i].Height = buttonHeight;
                 lbSlotStatus[i].TextAlign = ContentAlignment.TopCenter;
-                lbSlotStatus[i].Name = "SlotStatus" + (i).ToString();
+                lbSlotStatus[i].Name = "SlotStatus" + i.ToString();
                 lbSlotStatus[i].Text = "-";
                 lbSlotStatus[i].BackColor = Color.White;
                 lbSlotStatus[i].Location = new Point(190, 40 + (i - slotBase) * slotOffset);
@@ -382,7 +382,7 @@ namespace LANNOTRA
                 lbScanIO[i].Width = 80;
                 lbScanIO[i].Height = buttonHeight;
                 lbScanIO[i].BackColor = Color.Aqua;
-                lbScanIO[i].Name = "ScanIO" + (i).ToString();
+                lbScanIO[i].Name = "ScanIO" + i.ToString();
                 // "Empty" stays until the startup scan or an auto-config result writes a module
                 // name.
                 lbScanIO[i].Text = "Empty";
@@ -430,7 +430,7 @@ namespace LANNOTRA
             {
                 opDlg.InitialDirectory = Document.autoConfigPath;
             }
-            String path = @opDlg.InitialDirectory;
+            String path = opDlg.InitialDirectory;
             // The folder is created before the dialog opens, so the initial directory exists on
             // first use.
             FileUtil.MKDir(path);
